@@ -79,6 +79,8 @@ namespace SMP328U04
 		}
 		private void DataGridView1_EditingControlShowing(object sender, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
 		{
+			if (e.Control == null)
+				return;
 			if (DataGridView1.CurrentCell.ColumnIndex < 2)
 			{
 				 DataGridViewTextBoxEditingControl xx = new DataGridViewTextBoxEditingControl();
