@@ -20,7 +20,6 @@ namespace SMP328U04
 			CancelButton = 取消;
 			ClientSize = new Size(280, 120);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			StartPosition = FormStartPosition.CenterParent;
 			Text = title;
 		}
 
