@@ -147,19 +147,26 @@ public class Form1Tests
 	{
 		string memory = Path.GetTempFileName();
 		var radio = Process.Start("python3", "../../../../stubs/radio.py /dev/ttyUSB9 " + memory);
-		SpinWait.SpinUntil(() => File.Exists("/dev/ttyUSB9"), 5000);
-		F.SerialPort1.PortName = "/dev/ttyUSB9";
-		F.新建NToolStripMenuItem.PerformClick();
-		Edit(0, 0, "430.1");
-		Edit(1, 0, "440");
-		string[] written = F.Image_Lines();
-		Assert.Equal(1, Boxes(() => F.写频WToolStripMenuItem.PerformClick()));
-		Assert.Equal(written, File.ReadAllLines(memory));
-		F.新建NToolStripMenuItem.PerformClick();
-		Assert.Equal(1, Boxes(() => F.读频RToolStripMenuItem.PerformClick()));
-		Assert.Equal(written, F.Image_Lines());
-		radio.Kill();
-		radio.WaitForExit();
+		string[] written;
+		try
+		{
+			SpinWait.SpinUntil(() => File.Exists("/dev/ttyUSB9"), 5000);
+			F.SerialPort1.PortName = "/dev/ttyUSB9";
+			F.新建NToolStripMenuItem.PerformClick();
+			Edit(0, 0, "430.1");
+			Edit(1, 0, "440");
+			written = F.Image_Lines();
+			Assert.Equal(1, Boxes(() => F.写频WToolStripMenuItem.PerformClick()));
+			Assert.Equal(written, File.ReadAllLines(memory));
+			F.新建NToolStripMenuItem.PerformClick();
+			Assert.Equal(1, Boxes(() => F.读频RToolStripMenuItem.PerformClick()));
+			Assert.Equal(written, F.Image_Lines());
+		}
+		finally
+		{
+			radio.Kill();
+			radio.WaitForExit();
+		}
 		Assert.Equal(1, Boxes(() => F.读频RToolStripMenuItem.PerformClick()));
 		Assert.Equal(written, F.Image_Lines());
 	}
