@@ -224,16 +224,16 @@ namespace SMP328U04
 		}
 		private void COMToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-            int CO = COMToolStripMenuItem.ComboBox.SelectedIndex;
+            string CO = COMToolStripMenuItem.ComboBox.Text;
 			COMToolStripMenuItem.ComboBox.Items.Clear();
 			 GetSerialPortNames();
-			if ((-1 == COMToolStripMenuItem.ComboBox.FindString(COMToolStripMenuItem.ComboBox.Text)))
+			if ((-1 == COMToolStripMenuItem.ComboBox.FindStringExact(CO)))
 			{
                 COMToolStripMenuItem.ComboBox.SelectedIndex = 0;
 			}
 			else
 			{
-				COMToolStripMenuItem.ComboBox.SelectedIndex = CO;
+				COMToolStripMenuItem.ComboBox.SelectedIndex = COMToolStripMenuItem.ComboBox.FindStringExact(CO);
 			}
 			publicva.COM_SelectIndex = checked((uint)COMToolStripMenuItem.ComboBox.SelectedIndex);
         }

@@ -65,6 +65,15 @@ public class Form1Tests
 		Assert.Equal(0, F.COMToolStripMenuItem.ComboBox.SelectedIndex);
 		Assert.NotEmpty(F.ToolStripStatusLabel端口.Text);
 		Assert.Equal(F.COMToolStripMenuItem.ComboBox.Text, F.ToolStripStatusLabel端口.Text);
+		var combo = F.COMToolStripMenuItem.ComboBox;
+		combo.Items.Insert(0, "gone");
+		combo.SelectedIndex = combo.Items.Count - 1;
+		string port = combo.Text;
+		F.COMToolStripMenuItem.PerformClick();
+		Assert.Equal(port, combo.Text);
+		combo.SelectedIndex = -1;
+		F.COMToolStripMenuItem.PerformClick();
+		Assert.Equal(0, combo.SelectedIndex);
 	}
 
 	[Fact]
