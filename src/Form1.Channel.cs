@@ -62,7 +62,7 @@ namespace SMP328U04
 			for (int i = 0; i < CHSUM; i++)
 			{
 				if (i + 1 < lines.Length)
-					DataGridView1.Rows[i].SetValues(lines[i + 1].Split(','));
+					DataGridView1.Rows[i].SetValues(lines[i + 1].Split(new[] { ',' }, DataGridView1.ColumnCount));
 				else
 					Channel_Nop(i);
 			}

@@ -87,6 +87,7 @@ namespace SMP328U04
                 xx = (DataGridViewTextBoxEditingControl)e.Control;
 				DataGridViewTextBoxEditingControl e1;
 				e1 = (DataGridViewTextBoxEditingControl)e.Control;
+				e1.KeyPress -= this.Cells_KeyPress;
 				e1.KeyPress += this.Cells_KeyPress;
 			}
 			else if (DataGridView1.CurrentCell.ColumnIndex == 2 | DataGridView1.CurrentCell.ColumnIndex == 3)
@@ -98,6 +99,7 @@ namespace SMP328U04
 				e2.DropDownStyle = ComboBoxStyle.DropDown;
 				e2.MaxLength = 5;
 				e2.AutoCompleteCustomSource.Clear();
+				e2.KeyPress -= this.Cells_KeyPress;
 				e2.KeyPress += this.Cells_KeyPress;
 			}
 			else if (DataGridView1.CurrentCell.ColumnIndex == 10)
@@ -106,6 +108,7 @@ namespace SMP328U04
 				e3 = (DataGridViewTextBoxEditingControl)e.Control;
 				e3.CharacterCasing = CharacterCasing.Upper;
 				publicva.F_KeyPress = false;
+				e3.KeyPress -= this.Cells_KeyPress;
 				e3.KeyPress += this.Cells_KeyPress;
 			}
 		}
@@ -262,6 +265,7 @@ namespace SMP328U04
 		{
 			var B = new SolidBrush(DataGridView1.RowHeadersDefaultCellStyle.ForeColor);
 			e.Graphics.DrawString((e.RowIndex + 1).ToString(), DataGridView1.DefaultCellStyle.Font, B, e.RowBounds.Location.X + 10.0f, e.RowBounds.Location.Y + 5.0f);
+			B.Dispose();
         }
 		 private void 读频RToolStripMenuItem_Click(object sender, System.EventArgs e)
 		  {
