@@ -83,8 +83,6 @@ namespace SMP328U04
 				return;
 			if (DataGridView1.CurrentCell.ColumnIndex < 2)
 			{
-				 DataGridViewTextBoxEditingControl xx = new DataGridViewTextBoxEditingControl();
-                xx = (DataGridViewTextBoxEditingControl)e.Control;
 				DataGridViewTextBoxEditingControl e1;
 				e1 = (DataGridViewTextBoxEditingControl)e.Control;
 				e1.KeyPress -= this.Cells_KeyPress;
@@ -92,7 +90,6 @@ namespace SMP328U04
 			}
 			else if (DataGridView1.CurrentCell.ColumnIndex == 2 | DataGridView1.CurrentCell.ColumnIndex == 3)
 			{
-				publicva.EditCellComboBox = new DataGridViewComboBoxEditingControl();
 				publicva.EditCellComboBox = (ComboBox)e.Control;
 				ComboBox e2;
 				e2 = (ComboBox)e.Control;
@@ -217,11 +214,8 @@ namespace SMP328U04
 		}
 		public void GetSerialPortNames()
 		{
-			{
-				var withBlock = My.MyProject.Computer.Ports;
-				foreach (string item in withBlock.SerialPortNames)
-					COMToolStripMenuItem.ComboBox.Items.Add(item);
-			}
+			foreach (string item in My.MyProject.Computer.Ports.SerialPortNames)
+				COMToolStripMenuItem.ComboBox.Items.Add(item);
 			if (COMToolStripMenuItem.ComboBox.Items.Count < 1)
 				COMToolStripMenuItem.ComboBox.Items.Add("COM1");
 		}
@@ -243,7 +237,7 @@ namespace SMP328U04
 		 private void COMToolStripMenuItem_MouseLeave(object sender, System.EventArgs e)
 		{
 			ToolStripStatusLabel端口.Text = COMToolStripMenuItem.ComboBox.Text;
-			this.SerialPort1.PortName = COMToolStripMenuItem.ComboBox.Text.ToString();
+			this.SerialPort1.PortName = COMToolStripMenuItem.ComboBox.Text;
 		}
 		private void GroupBox1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
@@ -296,9 +290,7 @@ namespace SMP328U04
 		{
 			DataGridView1.EndEdit();
 			Type_Option_Reset();
-			int CHindex = 0;
-			int loopTo = CHSUM - 1;
-			for (int i = CHindex; i <= loopTo; i++)
+			for (int i = 0; i < CHSUM; i++)
 				Channel_Nop(i);
 		}
 		 private void 打开OToolStripMenuItem_Click(object sender, System.EventArgs e)
