@@ -88,7 +88,7 @@ namespace SMP328U04
 				e1.KeyPress -= this.Cells_KeyPress;
 				e1.KeyPress += this.Cells_KeyPress;
 			}
-			else if (DataGridView1.CurrentCell.ColumnIndex == 2 | DataGridView1.CurrentCell.ColumnIndex == 3)
+			else if (DataGridView1.CurrentCell.ColumnIndex == 2 || DataGridView1.CurrentCell.ColumnIndex == 3)
 			{
 				publicva.EditCellComboBox = (ComboBox)e.Control;
 				ComboBox e2;
@@ -113,7 +113,7 @@ namespace SMP328U04
 		{
 			if (DataGridView1.CurrentCell.ColumnIndex == 10)
 			{
-                if ((e.KeyChar == 8 | char.IsLetterOrDigit(e.KeyChar) | (Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0) | (Operators.CompareString(Convert.ToString(e.KeyChar), "+", false) == 0) | (Operators.CompareString(Convert.ToString(e.KeyChar), "-", false) == 0) | (Operators.CompareString(Convert.ToString(e.KeyChar), "*", false) == 0) |(Operators.CompareString(Convert.ToString(e.KeyChar), "/", false) == 0) | (Operators.CompareString(Convert.ToString(e.KeyChar), "#", false) == 0) |  (Operators.CompareString(Convert.ToString(e.KeyChar), "?", false) == 0)))
+                if (e.KeyChar == (char)Keys.Back || char.IsLetterOrDigit(e.KeyChar) || e.KeyChar == '.' || e.KeyChar == '+' || e.KeyChar == '-' || e.KeyChar == '*' || e.KeyChar == '/' || e.KeyChar == '#' || e.KeyChar == '?')
 				{
 					e.Handled = false;
 				}
@@ -125,12 +125,11 @@ namespace SMP328U04
 					}
 					else
 					{
-						string Language = publicva.Language;
-						if ((Operators.CompareString(Language, "en", false) == 0))
+						if (publicva.Language == "en")
 						{
 							Interaction.MsgBox("Please enter the numbers and letters, special symbols + - * /?.", MsgBoxStyle.Information, publicva.Type);
 						}
-						else if ((Operators.CompareString(Language, "zh-CHS", false) == 0))
+						else if (publicva.Language == "zh-CHS")
 						{
 							Interaction.MsgBox("请输入数字和字母,特殊符号+-*/?.", MsgBoxStyle.Information, publicva.Type);
 						}
@@ -138,13 +137,13 @@ namespace SMP328U04
 					}
 				}
 			}
-			else if (char.IsDigit(e.KeyChar) | e.KeyChar == 8 | (Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0))
+			else if (char.IsDigit(e.KeyChar) || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
 				e.Handled = false;
 			}
-			else if ((DataGridView1.CurrentCellAddress.X == 2 | DataGridView1.CurrentCellAddress.X == 3))
+			else if (DataGridView1.CurrentCellAddress.X == 2 || DataGridView1.CurrentCellAddress.X == 3)
 			{
-				if ((Operators.CompareString(Convert.ToString(e.KeyChar), "D", false) == 0) | Operators.CompareString(Convert.ToString(e.KeyChar), "N", false) == 0 | (Operators.CompareString(Convert.ToString(e.KeyChar), "I", false) == 0))
+				if (e.KeyChar == 'D' || e.KeyChar == 'N' || e.KeyChar == 'I')
 				{
 					e.Handled = false;
 				}
@@ -160,9 +159,9 @@ namespace SMP328U04
 		}
 		private void TextBox发射频率_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if ((char.IsDigit(e.KeyChar) | e.KeyChar == 8 | (Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0)))
+			if (char.IsDigit(e.KeyChar) || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
-				if ((Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0 & Strings.InStr(TextBox发射频率.Text, ".", CompareMethod.Binary) > 0))
+				if (e.KeyChar == '.' && TextBox发射频率.Text.Contains("."))
 				{
 					e.Handled = true;
 				}
@@ -178,9 +177,9 @@ namespace SMP328U04
 		}
 		private void TextBox接收频率_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if ((char.IsDigit(e.KeyChar) | e.KeyChar == 8 | (Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0)))
+			if (char.IsDigit(e.KeyChar) || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
-				if ((Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0 & Strings.InStr(TextBox接收频率.Text, ".", CompareMethod.Binary) > 0))
+				if (e.KeyChar == '.' && TextBox接收频率.Text.Contains("."))
 				{
 					e.Handled = true;
 				}
@@ -196,9 +195,9 @@ namespace SMP328U04
 		}
 		private void TextBox差频值_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if ((char.IsDigit(e.KeyChar) | e.KeyChar == 8 | (Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0)))
+			if (char.IsDigit(e.KeyChar) || e.KeyChar == (char)Keys.Back || e.KeyChar == '.')
 			{
-				if ((Operators.CompareString(Convert.ToString(e.KeyChar), ".", false) == 0 & Strings.InStr(TextBox差频值.Text, ".", CompareMethod.Binary) > 0))
+				if (e.KeyChar == '.' && TextBox差频值.Text.Contains("."))
 				{
 					e.Handled = true;
 				}

@@ -8,7 +8,6 @@ namespace Microsoft.VisualBasic
 {
 	public enum MsgBoxStyle { Information = 64 }
 	public enum MsgBoxResult { Ok = 1 }
-	public enum CompareMethod { Binary, Text }
 
 	public static class Interaction
 	{
@@ -17,28 +16,15 @@ namespace Microsoft.VisualBasic
 			return (MsgBoxResult)MessageBox.Show(Convert.ToString(Prompt), Convert.ToString(Title), (MessageBoxButtons)((int)Buttons & 7), (MessageBoxIcon)((int)Buttons & 0x70));
 		}
 	}
-
-	public static class Strings
-	{
-		public static int InStr(string String1, string String2, CompareMethod Compare)
-		{
-			return String1.IndexOf(String2, Compare == CompareMethod.Text ? StringComparison.CurrentCultureIgnoreCase : StringComparison.Ordinal) + 1;
-		}
-	}
 }
 
 namespace Microsoft.VisualBasic.CompilerServices
 {
 	public static class Operators
 	{
-		public static int CompareString(string Left, string Right, bool TextCompare)
-		{
-			return Math.Sign(string.Compare(Left ?? "", Right ?? "", TextCompare ? StringComparison.CurrentCultureIgnoreCase : StringComparison.Ordinal));
-		}
-
 		public static bool ConditionalCompareObjectEqual(object Left, object Right, bool TextCompare)
 		{
-			return CompareString(Convert.ToString(Left), Convert.ToString(Right), TextCompare) == 0;
+			return string.Compare(Convert.ToString(Left), Convert.ToString(Right), TextCompare ? StringComparison.CurrentCultureIgnoreCase : StringComparison.Ordinal) == 0;
 		}
 	}
 }
